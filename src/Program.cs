@@ -1,0 +1,9 @@
+namespace MMP1;
+
+public static class Program
+{
+    public static void Main()
+    {
+        new Game().Run();
+    }
+}
