@@ -75,8 +75,9 @@ public class Game
             {
                 if (isInMainMenu)
                 {
-                    // Play is called every frame while the menu shows.
-                    AssetManager.Sounds["Background"].Play();
+                    // Started only when it is not playing, since Play restarts a playing sound.
+                    if (AssetManager.Sounds["Background"].Status != SoundStatus.Playing)
+                        AssetManager.Sounds["Background"].Play();
                     UpdateMainMenu();
                     mainMenu.Draw();
                 }
