@@ -1,5 +1,5 @@
 using System;
-using System.Collections.Generic;
+using System.Collections;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -87,10 +87,10 @@ internal static class Internal
     public static object Call(string type, string method, params object[] arguments) =>
         game.GetType("MMP1." + type).GetMethod(method, arguments.Select(a => a.GetType()).ToArray()).Invoke(null, arguments);
 
-    public static Dictionary<string, T> Cache<T>(string name) =>
-        (Dictionary<string, T>)game.GetType("MMP1.AssetManager").GetField(name).GetValue(null);
+    /// <summary>One of AssetManager's caches: Textures, Sounds, Music or Fonts.</summary>
+    public static IDictionary Cache(string name) => (IDictionary)game.GetType("MMP1.AssetManager").GetField(name).GetValue(null);
 
-    public static Sound Sound(string name) => Cache<Sound>("Sounds")[name];
+    public static Sound Sound(string name) => (Sound)Cache("Sounds")[name];
 
     public static void ResetStatics()
     {

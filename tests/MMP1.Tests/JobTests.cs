@@ -233,7 +233,7 @@ public class JobTests
     public void AssetsAreLoadedOncePerNameAndTheFirstLoadWins()
     {
         using var session = new Session();
-        var textures = Internal.Cache<Texture>("Textures");
+        var textures = Internal.Cache("Textures");
         Assert.NotSame(textures["heart"], textures["heart2"]);
 
         var heart = textures["heart"];
@@ -245,13 +245,13 @@ public class JobTests
         Assert.Same(food, Internal.Sound("Food"));
 
         Internal.Call("AssetManager", "LoadMusic", "Job8", "./Assets/Music/Win.wav");
-        var music = Internal.Cache<Music>("Music")["Job8"];
+        var music = Internal.Cache("Music")["Job8"];
         Internal.Call("AssetManager", "LoadMusic", "Job8", "./Assets/Music/Fail.wav");
-        Assert.Same(music, Internal.Cache<Music>("Music")["Job8"]);
+        Assert.Same(music, Internal.Cache("Music")["Job8"]);
 
-        var font = Internal.Cache<Font>("Fonts")["Font"];
+        var font = Internal.Cache("Fonts")["Font"];
         Internal.Call("AssetManager", "LoadFont", "Font", "./Assets/DejaVuSans.ttf");
-        Assert.Same(font, Internal.Cache<Font>("Fonts")["Font"]);
+        Assert.Same(font, Internal.Cache("Fonts")["Font"]);
     }
 
     [Fact]
