@@ -193,14 +193,13 @@ public class RuleTests
         {
             session.Press(key);
             var clock = Stopwatch.StartNew();
-            session.Frames(1);
-            session.Release(key);
             Assert.True(Display.Wait(() =>
             {
                 session.Frames(1);
                 return player.isHidden == hidden;
             }));
             Assert.InRange(clock.ElapsedMilliseconds, 195, 1000);
+            session.Release(key);
         }
     }
 
