@@ -19,8 +19,7 @@ namespace SFML.Audio
 
         public SoundBuffer(string filename)
         {
-            Handle = sfSoundBuffer_createFromFile(filename);
-            if (Handle == IntPtr.Zero) throw new LoadingFailedException("sound buffer", filename);
+            Handle = LoadingFailedException.Check(sfSoundBuffer_createFromFile(filename), "sound buffer", filename);
         }
 
         [DllImport(Native.Audio)] private static extern IntPtr sfSoundBuffer_createFromFile(string filename);
@@ -56,8 +55,7 @@ namespace SFML.Audio
 
         public Music(string filename)
         {
-            handle = sfMusic_createFromFile(filename);
-            if (handle == IntPtr.Zero) throw new LoadingFailedException("music", filename);
+            handle = LoadingFailedException.Check(sfMusic_createFromFile(filename), "music", filename);
         }
 
         [DllImport(Native.Audio)] private static extern IntPtr sfMusic_createFromFile(string filename);

@@ -228,8 +228,7 @@ namespace SFML.Graphics
 
         public Texture(string filename)
         {
-            Handle = sfTexture_createFromFile(filename, IntPtr.Zero);
-            if (Handle == IntPtr.Zero) throw new LoadingFailedException("texture", filename);
+            Handle = LoadingFailedException.Check(sfTexture_createFromFile(filename, IntPtr.Zero), "texture", filename);
         }
 
         [DllImport(Native.Graphics)] private static extern IntPtr sfTexture_createFromFile(string filename, IntPtr area);
@@ -241,8 +240,7 @@ namespace SFML.Graphics
 
         public Font(string filename)
         {
-            Handle = sfFont_createFromFile(filename);
-            if (Handle == IntPtr.Zero) throw new LoadingFailedException("font", filename);
+            Handle = LoadingFailedException.Check(sfFont_createFromFile(filename), "font", filename);
         }
 
         [DllImport(Native.Graphics)] private static extern IntPtr sfFont_createFromFile(string filename);
@@ -253,6 +251,10 @@ namespace SFML.Graphics
         public LoadingFailedException(string kind, string filename) : base($"Failed to load {kind} from file {filename}")
         {
         }
+
+        /// <summary>The handle that a CSFML createFromFile gave, or the exception when it gave none.</summary>
+        internal static IntPtr Check(IntPtr handle, string kind, string filename) =>
+            handle != IntPtr.Zero ? handle : throw new LoadingFailedException(kind, filename);
     }
 
     public class View
