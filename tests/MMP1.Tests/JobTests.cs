@@ -203,7 +203,7 @@ public class JobTests
     {
         using var session = new Session();
         var player = session.Player;
-        session.PlaceBounds(150, 245);
+        session.PlaceBounds(278, -10);
         session.Frames(2);
         var stood = player.player.Position;
 

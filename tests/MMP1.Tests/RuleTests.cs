@@ -187,7 +187,7 @@ public class RuleTests
         session.Frames(1);
         Assert.False(player.isHidden);
 
-        session.PlaceBounds(150, 245);
+        session.PlaceBounds(278, -10);
         session.Frames(2);
         foreach (var (key, hidden) in new[] { ("space", true), ("q", false) })
         {
