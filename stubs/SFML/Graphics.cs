@@ -54,14 +54,6 @@ namespace SFML.Graphics
         public float Width;
         public float Height;
 
-        public FloatRect(float left, float top, float width, float height)
-        {
-            Left = left;
-            Top = top;
-            Width = width;
-            Height = height;
-        }
-
         /// <summary>True when the two rectangles share an area; a negative size counts from the other edge.</summary>
         public bool Intersects(FloatRect other)
         {
@@ -71,8 +63,6 @@ namespace SFML.Graphics
             var bottom = Math.Min(Math.Max(Top, Top + Height), Math.Max(other.Top, other.Top + other.Height));
             return left < right && top < bottom;
         }
-
-        public override string ToString() => $"({Left}, {Top}, {Width}, {Height})";
     }
 
     [StructLayout(LayoutKind.Sequential)]

@@ -19,7 +19,6 @@ namespace SFML.System
         public static Vector2f operator +(Vector2f a, Vector2f b) => new(a.X + b.X, a.Y + b.Y);
         public static Vector2f operator -(Vector2f a, Vector2f b) => new(a.X - b.X, a.Y - b.Y);
         public static Vector2f operator *(Vector2f v, float factor) => new(v.X * factor, v.Y * factor);
-        public override string ToString() => $"({X}, {Y})";
     }
 
     [StructLayout(LayoutKind.Sequential)]
