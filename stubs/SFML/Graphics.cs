@@ -104,12 +104,15 @@ namespace SFML.Graphics
         private static readonly IntPtr library = NativeLibrary.Load(Native.Graphics);
         private static readonly Dictionary<string, IntPtr> functions = new();
         internal readonly IntPtr Handle;
-        internal readonly string Prefix;
+        /// <summary>sfRenderWindow_drawSprite for an sfSprite, sfRenderWindow_drawCircleShape for an sfCircleShape.</summary>
+        internal readonly IntPtr DrawFunction;
+        private readonly string prefix;
 
         protected NativeDrawable(string prefix)
         {
-            Prefix = prefix;
+            this.prefix = prefix;
             Handle = ((delegate* unmanaged<IntPtr>)Function("create"))();
+            DrawFunction = Export("sfRenderWindow_draw" + prefix.Substring(2));
         }
 
         internal static IntPtr Export(string name)
@@ -125,7 +128,7 @@ namespace SFML.Graphics
             }
         }
 
-        protected IntPtr Function(string name) => Export(Prefix + "_" + name);
+        protected IntPtr Function(string name) => Export(prefix + "_" + name);
 
         protected Vector2f GetVector(string name) => ((delegate* unmanaged<IntPtr, Vector2f>)Function(name))(Handle);
         protected void SetVector(string name, Vector2f value) => ((delegate* unmanaged<IntPtr, Vector2f, void>)Function(name))(Handle, value);
@@ -301,9 +304,7 @@ namespace SFML.Graphics
 
         public void Draw(NativeDrawable drawable)
         {
-            // sfSprite is drawn by sfRenderWindow_drawSprite, sfCircleShape by ..._drawCircleShape.
-            var draw = NativeDrawable.Export("sfRenderWindow_draw" + drawable.Prefix.Substring(2));
-            ((delegate* unmanaged<IntPtr, IntPtr, IntPtr, void>)draw)(handle, drawable.Handle, IntPtr.Zero);
+            ((delegate* unmanaged<IntPtr, IntPtr, IntPtr, void>)drawable.DrawFunction)(handle, drawable.Handle, IntPtr.Zero);
         }
 
         public void Draw(Vertex[] vertices, uint start, uint count, PrimitiveType type)
