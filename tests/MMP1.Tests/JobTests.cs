@@ -188,7 +188,7 @@ public class JobTests
                 Assert.Equal(SoundStatus.Playing, Internal.Sound("Fail").Status);
                 Assert.Equal(session.Player.startPosition, session.Player.player.Position);
                 Assert.Equal(enemy3.startPosition, enemy3.enemySprite3.Position);
-                Thread.Sleep(300);
+                Assert.True(Display.Wait(() => !Collision.isHurt), "the grace did not end");
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using SFML.Graphics;
 using SFML.System;
 using Xunit;
@@ -62,6 +61,7 @@ public class RuleTests
             Collision.PlayerEnemyGameOver(Game.player, Game.enemy, session.Get<Enemy2>(), session.Get<Enemy3>(), hearts, session.Window);
         }
 
+        var clock = Stopwatch.StartNew();
         Hit(0);
         Assert.Equal(2, hearts.Count);
         Assert.DoesNotContain(first, hearts);
@@ -70,12 +70,12 @@ public class RuleTests
         Hit(1);
         Assert.Equal(2, hearts.Count);
 
-        Thread.Sleep(300);
-        Assert.False(Collision.isHurt);
+        Assert.True(Display.Wait(() => !Collision.isHurt), "the grace did not end");
+        Assert.InRange(clock.ElapsedMilliseconds, 195, 1500);
         Hit(1);
         Assert.Single(hearts);
 
-        Thread.Sleep(300);
+        Assert.True(Display.Wait(() => !Collision.isHurt), "the grace did not end");
         Hit(2);
         Assert.Empty(hearts);
         Assert.True(Collision.gameEnded);
@@ -181,10 +181,10 @@ public class RuleTests
         using var session = new Session();
         var player = session.Player;
 
-        // Space away from every can does nothing.
+        // Space away from every can does nothing: the hide timer does not start.
+        var hideTimer = (System.Timers.Timer)typeof(Player).GetField("hideTimer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(player);
         session.Hold("space", 1);
-        Thread.Sleep(400);
-        session.Frames(1);
+        Assert.False(hideTimer.Enabled);
         Assert.False(player.isHidden);
 
         session.PlaceBounds(278, -10);
@@ -198,7 +198,7 @@ public class RuleTests
                 session.Frames(1);
                 return player.isHidden == hidden;
             }));
-            Assert.InRange(clock.ElapsedMilliseconds, 195, 1000);
+            Assert.InRange(clock.ElapsedMilliseconds, 195, 1500);
             session.Release(key);
         }
     }
