@@ -293,8 +293,8 @@ namespace SFML.Graphics
 
         public bool IsOpen => sfRenderWindow_isOpen(handle) != 0;
 
-        /// <summary>The view that shows the window's own size; a new copy each time.</summary>
-        public View DefaultView => new(sfView_copy(sfRenderWindow_getDefaultView(handle)));
+        /// <summary>The view that shows the window's own size. The window owns it; SetView copies it in, and new View(DefaultView) makes a copy to move.</summary>
+        public View DefaultView => new(sfRenderWindow_getDefaultView(handle));
 
         public void SetVerticalSyncEnabled(bool enabled) => sfRenderWindow_setVerticalSyncEnabled(handle, enabled ? 1 : 0);
         public void Close() => sfRenderWindow_close(handle);
@@ -346,6 +346,5 @@ namespace SFML.Graphics
         [DllImport(Native.Graphics)] private static extern IntPtr sfRenderWindow_getDefaultView(IntPtr window);
         [DllImport(Native.Graphics)] private static extern void sfRenderWindow_setView(IntPtr window, IntPtr view);
         [DllImport(Native.Graphics)] private static extern void sfRenderWindow_drawPrimitives(IntPtr window, Vertex* vertices, nuint count, PrimitiveType type, IntPtr states);
-        [DllImport(Native.Graphics)] private static extern IntPtr sfView_copy(IntPtr view);
     }
 }
