@@ -249,8 +249,8 @@ public class Game
                 if (gameObject is Enemy)
                     gameObject.Update(deltaTime);
 
-            // Each enemy type gets its own pass, and all three are updated again in the general
-            // loop below, so an enemy's Update runs twice per frame.
+            // Each enemy type gets its own pass; the general loop below skips the enemies, so an
+            // enemy's Update runs once per frame.
             foreach (var gameObject in gameObjects)
                 if (gameObject is Enemy2)
                     gameObject.Update(deltaTime);
@@ -259,8 +259,10 @@ public class Game
                 if (gameObject is Enemy3)
                     gameObject.Update(deltaTime);
 
-            // Every object is updated here, including the enemies already updated above.
-            foreach (var gameObject in gameObjects) gameObject.Update(deltaTime);
+            // Every other object is updated here; the enemies were already updated above.
+            foreach (var gameObject in gameObjects)
+                if (gameObject is not (Enemy or Enemy2 or Enemy3))
+                    gameObject.Update(deltaTime);
 
 
             gameTime += deltaTime;

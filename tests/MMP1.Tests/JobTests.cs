@@ -149,6 +149,13 @@ public class JobTests
         Assert.True(enemy2.enemySprite2.Position.Y > start.Item2.Y);
         Assert.True(enemy3.enemySprite3.Position.X > start.Item3.X);
 
+        // Each customer walks 45 px a second: its Update runs once a frame.
+        var walked = (enemy.enemySprite.Position, enemy2.enemySprite2.Position, enemy3.enemySprite3.Position);
+        session.Frames(60);
+        Assert.Equal(45f, Distance(walked.Item1, enemy.enemySprite.Position), 1);
+        Assert.Equal(45f, Distance(walked.Item2, enemy2.enemySprite2.Position), 1);
+        Assert.Equal(45f, Distance(walked.Item3, enemy3.enemySprite3.Position), 1);
+
         // Scatter turns back at the right wall.
         enemy.enemySprite.Position = new Vector2f(870, 215);
         Assert.True(Display.Wait(() =>
