@@ -78,9 +78,10 @@ public class Collision
             if (enemy.GetBounds().Intersects(border1.GetGlobalBounds()) &&
                 enemy.currentState == Enemy.EnemyState.Scatter)
             {
-                // Each intersecting rectangle flips the sign once, so an even number of overlaps
-                // in one call leaves the direction unchanged. Only Scatter enemies are reversed.
+                // Flips the sign once per call, so overlapping two rectangles at once, such as at a
+                // corner, still turns the enemy back. Only Scatter enemies are reversed.
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }
@@ -94,6 +95,7 @@ public class Collision
                 enemy.currentState == Enemy2.Enemy2State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }
@@ -107,6 +109,7 @@ public class Collision
                 enemy.currentState == Enemy3.Enemy3State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }
@@ -398,6 +401,7 @@ public class Collision
             if (enemy.GetBounds().Intersects(shelf.GetGlobalBounds()) && enemy.currentState == Enemy.EnemyState.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
 
@@ -407,6 +411,7 @@ public class Collision
             if (enemy.GetBounds().Intersects(rect.GetGlobalBounds()) && enemy.currentState == Enemy.EnemyState.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }
@@ -422,6 +427,7 @@ public class Collision
                 enemy.currentState == Enemy2.Enemy2State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
 
@@ -432,6 +438,7 @@ public class Collision
                 enemy.currentState == Enemy2.Enemy2State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }
@@ -447,6 +454,7 @@ public class Collision
                 enemy.currentState == Enemy3.Enemy3State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
 
@@ -457,6 +465,7 @@ public class Collision
                 enemy.currentState == Enemy3.Enemy3State.Scatter)
             {
                 enemy.moveDirection *= -1;
+                return;
             }
         }
     }

@@ -173,6 +173,14 @@ public class RuleTests
         Overlap(enemy, sprite, checkout[0].GetGlobalBounds());
         Collide($"Enemy{number}CollisionWithShelvesInScatter", enemy, new List<Sprite>(), checkout);
         Assert.Equal(direction * -1, enemy.moveDirection);
+
+        // Two walls at a corner, or two shelf pieces, at once turn it back all the same.
+        Overlap(enemy, sprite, new FloatRect { Left = 915, Top = 480 });
+        Collide($"Enemy{number}CollisionWithBorder", enemy, new List<RectangleShape> { borders.borderList[3], borders.borderList[1] });
+        Assert.Equal(direction, enemy.moveDirection);
+        Overlap(enemy, sprite, new FloatRect { Left = 320, Top = 305 });
+        Collide($"Enemy{number}CollisionWithShelvesInScatter", enemy, shelves.shelveList.GetRange(10, 2), new List<RectangleShape>());
+        Assert.Equal(direction * -1, enemy.moveDirection);
     }
 
     [Fact]
