@@ -190,7 +190,8 @@ namespace MMP1
 
                     }
                 }
-                else if (!isCollidingWithPlayer && isHidden)
+                // Only once the player has left the can it touched; the other cans leave hiding alone.
+                else if (!isCollidingWithPlayer && isHidden && collidedGarbageCan == null)
                 {
                     if (hasChangedTexture )
                     {

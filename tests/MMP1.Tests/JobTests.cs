@@ -215,6 +215,7 @@ public class JobTests
         var stood = player.player.Position;
 
         session.Hold("space", 1);
+        Assert.True(session.Get<GarbageCan>().isHidden, "the other cans undid the hiding");
         Assert.True(Display.Wait(() =>
         {
             session.Frames(1);
