@@ -50,6 +50,12 @@ public class Game
     /// </summary>
     public static bool isFollowingPlayer = true;
 
+    /// <summary>
+    /// Held while a frame is drawn and updated; the timers' handlers take it too, so they never
+    /// change the player between two steps of a frame.
+    /// </summary>
+    public static readonly object frameLock = new();
+
     public Game()
     {
         window = new RenderWindow(mode, TITLE);
@@ -99,8 +105,11 @@ public class Game
                 {
                     // Drawing happens before Update, so each frame shows positions from the
                     // previous update.
-                    Draw();
-                    Update(deltaTime);
+                    lock (frameLock)
+                    {
+                        Draw();
+                        Update(deltaTime);
+                    }
                 }
             }
         }

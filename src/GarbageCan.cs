@@ -129,7 +129,11 @@ namespace MMP1
         /// </summary>
         public void OnIsHiddenElapsed(object sender, ElapsedEventArgs e)
         {
-            isHidden = false;
+            // Waits for the game loop's frame, like the player's timers.
+            lock (Game.frameLock)
+            {
+                isHidden = false;
+            }
                 
         }
 

@@ -93,18 +93,25 @@ namespace MMP1
         
         private void OnHideTimerElapsed(object sender, ElapsedEventArgs e)
         {
-            isHidden = true;
-            // (-300, -300) is outside the window, so the hidden player is not visible.
-            player.Position = new Vector2f(-300.0f, -300.0f);
-            OnPlayerStateChanged(isHidden);
+            // Runs on a pool thread, so it waits until the game loop has finished its frame.
+            lock (Game.frameLock)
+            {
+                isHidden = true;
+                // (-300, -300) is outside the window, so the hidden player is not visible.
+                player.Position = new Vector2f(-300.0f, -300.0f);
+                OnPlayerStateChanged(isHidden);
+            }
         }
         
         private void OnRevealTimerElapsed(object sender, ElapsedEventArgs e)
         {
-            isHidden = false;
-            // Returns the player to the position recorded before its last movement step.
-            player.Position = previousPosition;
-            OnPlayerStateChanged(isHidden);
+            lock (Game.frameLock)
+            {
+                isHidden = false;
+                // Returns the player to the position recorded before its last movement step.
+                player.Position = previousPosition;
+                OnPlayerStateChanged(isHidden);
+            }
         }
         
         public override void Update(float deltaTime)
