@@ -52,7 +52,7 @@ public class Game
 
     /// <summary>
     /// Held while a frame is drawn and updated; the timers' handlers take it too, so they never
-    /// change the player between two steps of a frame.
+    /// change the player or a can between two steps of a frame.
     /// </summary>
     public static readonly object frameLock = new();
 
