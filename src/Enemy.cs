@@ -68,13 +68,13 @@ public class Enemy : GameObject
         AssetManager.LoadTexture("enemySprite", "./Assets/CostumerSpriteSheet1.png");
         enemySprite = new Sprite(AssetManager.Textures["enemySprite"]);
         enemySprite.Scale = new Vector2f(1.7f, 1.7f);
-        enemySprite.Position = new Vector2f(-10, 195);
+        enemySprite.Position = startPosition;
         previousPosition = enemySprite.Position;
 
         // The sheet is 8 columns by 4 rows; the rect is cut to a single frame before the animation
         // moves it along.
-        enemySprite.TextureRect = new IntRect(0, 0, enemySprite.TextureRect.Width / 8,
-            enemySprite.TextureRect.Height / 4);
+        enemySprite.TextureRect = new IntRect(0, 0, enemySprite.TextureRect.Width / enemySprite_TILING_X,
+            enemySprite.TextureRect.Height / enemySprite_TILING_Y);
 
         collisionCircle = new CircleShape(collisionRadius);
         // Origin at the radius makes Position the circle's centre, which the offset and chase

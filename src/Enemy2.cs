@@ -68,12 +68,12 @@ public class Enemy2 : GameObject
         AssetManager.LoadTexture("Enemy2", "./Assets/Enemy2.png");
         enemySprite2 = new Sprite(AssetManager.Textures["Enemy2"]);
         enemySprite2.Scale = new Vector2f(1.7f, 1.7f);
-        enemySprite2.Position = new Vector2f(440, 50);
+        enemySprite2.Position = startPosition;
         previousPosition = enemySprite2.Position;
 
         // One frame of an 8 by 4 sheet.
-        enemySprite2.TextureRect = new IntRect(0, 0, enemySprite2.TextureRect.Width / 8,
-            enemySprite2.TextureRect.Height / 4);
+        enemySprite2.TextureRect = new IntRect(0, 0, enemySprite2.TextureRect.Width / ENEMY_TILING_X,
+            enemySprite2.TextureRect.Height / ENEMY_TILING_Y);
 
         collisionCircle = new CircleShape(collisionRadius);
         // Origin at the radius makes Position the circle's centre.

@@ -90,7 +90,7 @@ namespace MMP1
             // throws.
             enemySprite3 = new Sprite(AssetManager.Textures["enemySprite3"]);
             enemySprite3.Scale = new Vector2f(1.7f, 1.7f);
-            enemySprite3.Position = new Vector2f(520, 400);
+            enemySprite3.Position = startPosition;
             // Seeded here so a collision on the first frame snaps back to the spawn point rather
             // than to (0, 0).
             previousPosition = enemySprite3.Position;
@@ -201,7 +201,7 @@ namespace MMP1
             {
                
 
-                previousPosition = (enemySprite3.Position);
+                previousPosition = enemySprite3.Position;
                 currentAnimation = AnimationEnemy.RunRight;
                 enemySprite3.Position += directionToPlayer * move * deltaTime;
             }
@@ -209,7 +209,7 @@ namespace MMP1
             else if (directionToPlayer.X < 0)
             {
                
-                previousPosition = (enemySprite3.Position);
+                previousPosition = enemySprite3.Position;
                 currentAnimation = AnimationEnemy.RunLeft;
                 enemySprite3.Position += directionToPlayer * move * deltaTime;
             }
@@ -217,7 +217,7 @@ namespace MMP1
             else if (directionToPlayer.Y >= 0)
             {
               
-                previousPosition = (enemySprite3.Position);
+                previousPosition = enemySprite3.Position;
                 currentAnimation = AnimationEnemy.RunDown;
                 enemySprite3.Position += directionToPlayer * move * deltaTime;
             }
@@ -225,7 +225,7 @@ namespace MMP1
             else if (directionToPlayer.Y < 0 )
             {
                
-                previousPosition = (enemySprite3.Position);
+                previousPosition = enemySprite3.Position;
                 currentAnimation = AnimationEnemy.RunUp;
                 enemySprite3.Position += directionToPlayer * move * deltaTime;
             }
