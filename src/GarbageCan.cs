@@ -43,30 +43,30 @@ namespace MMP1
             isHiddenTimer.Elapsed += OnIsHiddenElapsed;
 
             // All cans use the same file but each gets its own texture key.
-            AssetManager.LoadTexture("Carbage Can 1", "./Assets/GarbageCan.png");
-            Sprite garbageCan1 = new Sprite(AssetManager.Textures["Carbage Can 1"]);
-            garbageCan1.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan1.Position = (new Vector2f(275, -12));
+            AssetManager.LoadTexture("Garbage Can 1", "./Assets/GarbageCan.png");
+            Sprite garbageCan1 = new Sprite(AssetManager.Textures["Garbage Can 1"]);
+            garbageCan1.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan1.Position = new Vector2f(275, -12);
             garbageCan1.TextureRect = new IntRect(0, 0,
                garbageCan1.TextureRect.Width,
                garbageCan1.TextureRect.Height);
 
             garbageCans.Add(garbageCan1);
 
-            AssetManager.LoadTexture("Carbage Can 2", "./Assets/GarbageCan.png");
-            Sprite garbageCan2 = new Sprite(AssetManager.Textures["Carbage Can 2"]);
-            garbageCan2.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan2.Position = (new Vector2f(675, -10));
+            AssetManager.LoadTexture("Garbage Can 2", "./Assets/GarbageCan.png");
+            Sprite garbageCan2 = new Sprite(AssetManager.Textures["Garbage Can 2"]);
+            garbageCan2.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan2.Position = new Vector2f(675, -10);
             garbageCan2.TextureRect = new IntRect(0, 0,
                garbageCan2.TextureRect.Width,
                garbageCan2.TextureRect.Height);
 
             garbageCans.Add(garbageCan2);
 
-            AssetManager.LoadTexture("Carbage Can 3", "./Assets/GarbageCan.png");
-            Sprite garbageCan3 = new Sprite(AssetManager.Textures["Carbage Can 3"]);
-            garbageCan3.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan3.Position = (new Vector2f(820, 130));
+            AssetManager.LoadTexture("Garbage Can 3", "./Assets/GarbageCan.png");
+            Sprite garbageCan3 = new Sprite(AssetManager.Textures["Garbage Can 3"]);
+            garbageCan3.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan3.Position = new Vector2f(820, 130);
             garbageCan3.TextureRect = new IntRect(0, 0,
                garbageCan3.TextureRect.Width,
                garbageCan3.TextureRect.Height);
@@ -75,8 +75,8 @@ namespace MMP1
 
             AssetManager.LoadTexture("Garbage Can 4", "./Assets/GarbageCan.png");
             Sprite garbageCan4 = new Sprite(AssetManager.Textures["Garbage Can 4"]);
-            garbageCan4.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan4.Position = (new Vector2f(835, 447));
+            garbageCan4.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan4.Position = new Vector2f(835, 447);
             garbageCan4.TextureRect = new IntRect(0, 0,
                garbageCan4.TextureRect.Width,
                garbageCan4.TextureRect.Height);
@@ -85,8 +85,8 @@ namespace MMP1
 
             AssetManager.LoadTexture("Garbage Can 5", "./Assets/GarbageCan.png");
             Sprite garbageCan5 = new Sprite(AssetManager.Textures["Garbage Can 5"]);
-            garbageCan5.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan5.Position = (new Vector2f(672, 447));
+            garbageCan5.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan5.Position = new Vector2f(672, 447);
             garbageCan5.TextureRect = new IntRect(0, 0,
                garbageCan5.TextureRect.Width,
                garbageCan5.TextureRect.Height);
@@ -95,8 +95,8 @@ namespace MMP1
 
             AssetManager.LoadTexture("Garbage Can 6", "./Assets/GarbageCan.png");
             Sprite garbageCan6 = new Sprite(AssetManager.Textures["Garbage Can 6"]);
-            garbageCan6.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan6.Position = (new Vector2f(555, 270));
+            garbageCan6.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan6.Position = new Vector2f(555, 270);
             garbageCan6.TextureRect = new IntRect(0, 0,
                garbageCan6.TextureRect.Width,
                garbageCan6.TextureRect.Height);
@@ -105,8 +105,8 @@ namespace MMP1
 
             AssetManager.LoadTexture("Garbage Can 7", "./Assets/GarbageCan.png");
             Sprite garbageCan7 = new Sprite(AssetManager.Textures["Garbage Can 7"]);
-            garbageCan7.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan7.Position = (new Vector2f(97, 447));
+            garbageCan7.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan7.Position = new Vector2f(97, 447);
             garbageCan7.TextureRect = new IntRect(0, 0,
                garbageCan7.TextureRect.Width,
                garbageCan7.TextureRect.Height);
@@ -115,8 +115,8 @@ namespace MMP1
 
             AssetManager.LoadTexture("Garbage Can 8", "./Assets/GarbageCan.png");
             Sprite garbageCan8 = new Sprite(AssetManager.Textures["Garbage Can 8"]);
-            garbageCan8.Scale = (new Vector2f(1.1f, 1.1f));
-            garbageCan8.Position = (new Vector2f(145, 240));
+            garbageCan8.Scale = new Vector2f(1.1f, 1.1f);
+            garbageCan8.Position = new Vector2f(145, 240);
             garbageCan8.TextureRect = new IntRect(0, 0,
                garbageCan8.TextureRect.Width,
                garbageCan8.TextureRect.Height);
@@ -174,7 +174,7 @@ namespace MMP1
                 }
 
                 // Überprüfung auf die Taste und ob der aktuelle Mülleimer der kollidierte ist
-                if ((isCollidingWithPlayer && !isHidden) && isSpacePressed && !wasSpaceKeyPressed)
+                if (isCollidingWithPlayer && !isHidden && isSpacePressed && !wasSpaceKeyPressed)
                 {
                     // hasChangedTexture stays true after the timer clears isHidden and is reset
                     // only in the branch below.
