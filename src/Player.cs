@@ -20,7 +20,7 @@ namespace MMP1
         /// </summary>
         private const int PLAYER_TILING_X = 7;
         private const int PLAYER_TILING_Y = 8;
-        public SFML.Graphics.Sprite player;
+        public Sprite player;
         public float moveDown = 100; //move values of the sprite
         public float moveLeft = 100;
         public float moveUp = 100;
@@ -42,16 +42,16 @@ namespace MMP1
         private AnimationType currentAnimation = AnimationType.IdleDown; //current animation data
 
         public Vector2f garbagePosition;
-        private System.Timers.Timer hideTimer;
-        private System.Timers.Timer revealTimer;
+        private Timer hideTimer;
+        private Timer revealTimer;
         
         public bool isHidden;
         
         /// <summary>
         /// The bool argument is the new isHidden value.
         /// </summary>
-        public event EventHandler<Boolean> PlayerStateChanged;
-        protected virtual void OnPlayerStateChanged(Boolean isHidden)
+        public event EventHandler<bool> PlayerStateChanged;
+        protected virtual void OnPlayerStateChanged(bool isHidden)
         {
             PlayerStateChanged?.Invoke(this, isHidden);
         }
@@ -60,17 +60,17 @@ namespace MMP1
         {
             // The timers wait 200 ms and fire once (AutoReset false). Their Elapsed handlers run
             // on a thread-pool thread, not inside Update.
-            hideTimer = new System.Timers.Timer(200);
+            hideTimer = new Timer(200);
             hideTimer.AutoReset = false; // Not continuous
             hideTimer.Elapsed += OnHideTimerElapsed; // Event handler for when the timer elapses
 
-            revealTimer = new System.Timers.Timer(200);
+            revealTimer = new Timer(200);
             revealTimer.AutoReset = false; // Not continuous
             revealTimer.Elapsed += OnRevealTimerElapsed; // Event handler for when the timer elapses
             
             //load all the sprites and the timer
             AssetManager.LoadTexture("Player", "./Assets/RaccoonSpriteSheet.png");
-            player = new SFML.Graphics.Sprite(AssetManager.Textures["Player"]);
+            player = new Sprite(AssetManager.Textures["Player"]);
             player.Scale = new Vector2f(0.17f,0.17f);
             player.Position = startPosition;
             previousPosition = player.Position;
@@ -125,13 +125,13 @@ namespace MMP1
             animationTimeIndex += deltaTime * animationSpeed; //this animates
 
             // Hiding needs Space, GarbageCan.isRaccoon set, and the player not already hidden.
-            if (InputManager.Instance.GetKeyPressed(Keyboard.Key.Space) && GarbageCan.isRaccoon && !(isHidden))
+            if (InputManager.Instance.GetKeyPressed(Keyboard.Key.Space) && GarbageCan.isRaccoon && !isHidden)
             {
                 hideTimer.Start(); // Start timer for hiding the player
             }
             
             //Reveal player when not hiding anymore
-            if (InputManager.Instance.GetKeyPressed(Keyboard.Key.Q) && (isHidden))
+            if (InputManager.Instance.GetKeyPressed(Keyboard.Key.Q) && isHidden)
             {
                 revealTimer.Start(); // Start the timer
             }
