@@ -480,7 +480,7 @@ public class Collision
             AssetManager.Sounds["Fail"].Play();
 
             //Remove the first heart.
-            Sprite heart = null!;
+            Sprite heart = null;
             // Keeps the first heart in list order. An empty list leaves heart null and nothing is
             // removed.
             foreach (var heart2 in hearts)
@@ -491,7 +491,7 @@ public class Collision
                 }
             }
 
-            if (heart != null!)
+            if (heart != null)
             {
                 hearts.Remove(heart);
             }
