@@ -201,11 +201,8 @@ public class Game
                 // the player sets an origin.
                 if (isFollowingPlayer && player != null && !player.isHidden)
                 {
-                    Vector2f playerPosition = player.player.Position;
-                    Vector2f playerCenter = new(playerPosition.X, playerPosition.Y);
-
                     // Uppdatera centrumet på cameraView direkt för att följa spelaren
-                    cameraView.Center = playerCenter;
+                    cameraView.Center = player.player.Position;
                 }
             }
         }
@@ -227,10 +224,7 @@ public class Game
             {
                 if (player?.isHidden == false)
                 {
-                    Vector2f playerPosition = player.player.Position;
-                    Vector2f playerCenter = new(playerPosition.X, playerPosition.Y);
-
-                    cameraView.Center = playerCenter;
+                    cameraView.Center = player.player.Position;
                 }
             }
 
