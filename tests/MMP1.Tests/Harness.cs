@@ -138,6 +138,13 @@ internal sealed class Session : IDisposable
         }
     }
 
+    /// <summary>Runs frames one by one until the condition holds; false if it doesn't within Display.Wait's limit.</summary>
+    public bool FramesUntil(Func<bool> condition) => Display.Wait(() =>
+    {
+        Frames(1);
+        return condition();
+    });
+
     /// <summary>Puts the player where its hitbox's top-left corner is at the given point.</summary>
     public void PlaceBounds(float left, float top)
     {
@@ -179,8 +186,7 @@ internal sealed class Session : IDisposable
 
     public void Dispose()
     {
-        foreach (var key in keys) Display.KeyUp(key);
-        Pump(() => keys.All(key => !InputManager.Instance.GetKeyPressed(ToKey(key))));
+        Release(keys);
         Game.CloseGame(this, new KeyEventArgs(Keyboard.Key.Escape));
     }
 }

@@ -158,11 +158,7 @@ public class JobTests
 
         // Scatter turns back at the right wall.
         enemy.enemySprite.Position = new Vector2f(870, 215);
-        Assert.True(Display.Wait(() =>
-        {
-            session.Frames(1);
-            return enemy.moveDirection.X < 0;
-        }));
+        Assert.True(session.FramesUntil(() => enemy.moveDirection.X < 0));
         var turned = enemy.enemySprite.Position.X;
         session.Frames(5);
         Assert.True(enemy.enemySprite.Position.X < turned);
@@ -216,22 +212,14 @@ public class JobTests
 
         session.Hold("space", 1);
         Assert.True(session.Get<GarbageCan>().isHidden, "the other cans undid the hiding");
-        Assert.True(Display.Wait(() =>
-        {
-            session.Frames(1);
-            return player.isHidden;
-        }));
+        Assert.True(session.FramesUntil(() => player.isHidden));
         var camera = Game.cameraView.Center;
         session.Frames(5);
         Assert.Equal(new Vector2f(-300, -300), player.player.Position);
         Assert.Equal(camera, Game.cameraView.Center);
 
         session.Hold("q", 1);
-        Assert.True(Display.Wait(() =>
-        {
-            session.Frames(1);
-            return !player.isHidden;
-        }));
+        Assert.True(session.FramesUntil(() => !player.isHidden));
         session.Frames(1);
         Assert.Equal(stood, player.player.Position);
         Assert.Equal(stood, Game.cameraView.Center);

@@ -201,11 +201,7 @@ public class RuleTests
         {
             session.Press(key);
             var clock = Stopwatch.StartNew();
-            Assert.True(Display.Wait(() =>
-            {
-                session.Frames(1);
-                return player.isHidden == hidden;
-            }));
+            Assert.True(session.FramesUntil(() => player.isHidden == hidden));
             Assert.InRange(clock.ElapsedMilliseconds, 195, 1500);
             session.Release(key);
         }
