@@ -240,10 +240,10 @@ public class JobTests
         Internal.Call("AssetManager", "LoadSound", "Food", "./Assets/Music/Fail.wav");
         Assert.Same(food, Internal.Sound("Food"));
 
-        Internal.Call("AssetManager", "LoadMusic", "Job8", "./Assets/Music/Win.wav");
-        var music = Internal.Cache("Music")["Job8"];
-        Internal.Call("AssetManager", "LoadMusic", "Job8", "./Assets/Music/Fail.wav");
-        Assert.Same(music, Internal.Cache("Music")["Job8"]);
+        Internal.Call("AssetManager", "LoadMusic", "Win", "./Assets/Music/Win.wav");
+        var music = Internal.Cache("Music")["Win"];
+        Internal.Call("AssetManager", "LoadMusic", "Win", "./Assets/Music/Fail.wav");
+        Assert.Same(music, Internal.Cache("Music")["Win"]);
 
         var font = Internal.Cache("Fonts")["Font"];
         Internal.Call("AssetManager", "LoadFont", "Font", "./Assets/DejaVuSans.ttf");
